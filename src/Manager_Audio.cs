@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+public class Manager_Audio : MonoBehaviour
+{
+    public GameObject Audios;
+    public Slider audioMusicSlider;
+    public float vol;
+    private float BackGroundAudios;
+    void Update()
+    {
+        vol = audioMusicSlider.value;
+        // Fades music in at 0.02 per second up to the slider value; 0.5 takes 25 seconds.
+        if (BackGroundAudios <= vol)
+        {
+            Audios.GetComponent<AudioSource>().volume = BackGroundAudios;
+            BackGroundAudios += 0.02f * Time.deltaTime;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Start is empty, so this component has no runtime effect.
+/// </summary>
+public class Reklam_Yukle : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+}
