@@ -12,12 +12,13 @@ public class LevelStars : MonoBehaviour {
     void Start()
     {
         levelName = transform.parent.name;
-        // Used as the key index directly; a non-numeric name makes i 0.
+        // Parent names are 1-based level numbers; keys are 0-based, so "5" reads "p_4". A
+        // non-numeric name makes i 0.
         if (!int.TryParse(levelName, out i))
         {
             print("parsing failed");
         }
-        lvl = "p_" + i;
+        lvl = "p_" + (i - 1);
         str_i = PlayerPrefs.GetInt(lvl, 0);
         // starTex needs one sprite for each saved value, 0 through 3.
         theImage.sprite = starTex[str_i];

@@ -171,7 +171,7 @@ public class Menu : MonoBehaviour {
                 SetColor(6, mat, 0, 160, 140, 255);
                 break;
             case 7:
-                SetColor(7, mat, 255, 48, 48, 255);
+                SetColor(7, mat, 255, 69, 0, 255);
                 break;
             case 8:
                 SetColor(8, mat, 255, 20, 147, 255);
@@ -210,19 +210,19 @@ public class Menu : MonoBehaviour {
                 SetCamColor(5, mat3, 90, 75, 255, 60);
                 break;
             case 6:
-                SetCamColor(6, mat3, 0, 160, 140, 100);
+                SetCamColor(6, mat3, 0, 160, 140, 60);
                 break;
             case 7:
-                SetCamColor(7, mat3, 255, 48, 48, 100);
+                SetCamColor(7, mat3, 255, 69, 0, 60);
                 break;
             case 8:
-                SetCamColor(8, mat3, 255, 20, 147, 100);
+                SetCamColor(8, mat3, 255, 20, 147, 60);
                 break;
             case 9:
-                SetCamColor(9, mat3, 209, 95, 208, 100);
+                SetCamColor(9, mat3, 209, 95, 208, 60);
                 break;
             case 10:
-                SetCamColor(10, mat3, 139, 69, 19, 100);
+                SetCamColor(10, mat3, 139, 69, 19, 60);
                 break;
             default:
                 SetCamColor(0, mat3, 255, 255, 255, 50);

@@ -300,7 +300,7 @@ namespace EVP
 
         public void Garaj()
         {
-            UnityEngine.SceneManagement.SceneManager.LoadScene(1);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(0);
         }
 
         public void Restart()
@@ -320,7 +320,7 @@ namespace EVP
         public void Garaj_Pause()
         {
             pause_function();
-            UnityEngine.SceneManagement.SceneManager.LoadScene(1);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(0);
         }
 
         public void Restart_Pause()
