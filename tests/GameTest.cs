@@ -23,6 +23,7 @@ public abstract class GameTest : IDisposable
         Input.acceleration = default;
         steer.wheelAngle = 0;
         ok_kontrol.sol_deger = ok_kontrol.sol_deger2 = ok_kontrol.sag_deger = ok_kontrol.sag_deger2 = false;
+        EVP.VehicleStandardInput.gaz = EVP.VehicleStandardInput.fren = EVP.VehicleStandardInput.elFreni = 0;
         Environment.SetEnvironmentVariable("PROMO_JSON_URL", null);
         Console.SetOut(output);
         Scenes.Register();
@@ -40,6 +41,16 @@ public abstract class GameTest : IDisposable
         output.GetStringBuilder().Clear();
         foreach (string command in commands)
             Player.Command(command);
+        return output.ToString();
+    }
+
+    /// <summary>Starts the game again; PlayerPrefs are read back from the disk.</summary>
+    protected string Restart()
+    {
+        Application.persistentDataPath += "/";
+        output.GetStringBuilder().Clear();
+        Player.Run(new StringReader(""));
+        Player.Wait(0.05f);
         return output.ToString();
     }
 
