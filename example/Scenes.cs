@@ -47,11 +47,11 @@ public static class Scenes
         return (RectTransform)go.transform;
     }
 
-    static GameObject[] Parts(string name, GameObject parent, int count)
+    static GameObject[] Parts(string name, GameObject parent, int count, bool active = false)
     {
         var parts = new GameObject[count];
         for (int i = 0; i < count; i++)
-            parts[i] = Obj(name + "_" + i, parent, false);
+            parts[i] = Obj(name + "_" + i, parent, active);
         return parts;
     }
 
@@ -225,8 +225,8 @@ public static class Scenes
 
         foreach (string map in new[] { "map_0", "map_1", "map_park", "Drift_Map", "Stunt_Map", "cp_icon" })
             Set(levels, map, Obj(map, prefabs));
-        levels.lvl_checkpoint = Parts("checkpoint", prefabs, CheckpointLevels);
-        levels.lvl_career = Parts("career", prefabs, CareerLevels);
+        levels.lvl_checkpoint = Parts("checkpoint", prefabs, CheckpointLevels, true);
+        levels.lvl_career = Parts("career", prefabs, CareerLevels, true);
         levels.lvl_park = new GameObject[ParkLevels];
         for (int i = 0; i < ParkLevels; i++)
         {
