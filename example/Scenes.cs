@@ -14,7 +14,7 @@ public static class Scenes
     static readonly Material glass = new Material { name = "glass" };
     static readonly Sprite[] starSprites = { new Sprite { name = "stars_0" }, new Sprite { name = "stars_1" }, new Sprite { name = "stars_2" }, new Sprite { name = "stars_3" } };
 
-    public const int CheckpointLevels = 10, ParkLevels = 40, CareerLevels = 10;
+    const int CheckpointLevels = 10, ParkLevels = 40, CareerLevels = 10;
 
     public static void Register()
     {
