@@ -138,6 +138,8 @@ public class CrossPromotion : MonoBehaviour
             if (imageRequest.error != null) // get error message
             {
                 Debug.LogWarning("Cannot load image: " + imageRequest.error);
+                isFirstOpen = false;
+                yield break;
             }
             else // No error
             {

@@ -124,7 +124,8 @@ public class GameManager : MonoBehaviour {
                 Levelfinish.SetActive(true);
 
                 // Over 20 seconds left gives 3 stars, over 6 gives 2, otherwise 1; 15 left gives
-                // 2. Stored under "p_" plus the level index for star and lock screens.
+                // 2. Stored under "p_" plus the level index for star and lock screens; a replay
+                // keeps the best count.
                 if (timer2 > 20)
                 {
                     PlayerPrefs.SetInt("p_" + Level_Park.selectedLeveL_park, 3);
@@ -132,12 +133,12 @@ public class GameManager : MonoBehaviour {
                 }
                 else if (timer2 > 6)
                 {
-                    PlayerPrefs.SetInt("p_" + Level_Park.selectedLeveL_park, 2);
+                    PlayerPrefs.SetInt("p_" + Level_Park.selectedLeveL_park, Mathf.Max(2, PlayerPrefs.GetInt("p_" + Level_Park.selectedLeveL_park, 0)));
                     stars[1].SetActive(true);
                 }
                 else
                 {
-                    PlayerPrefs.SetInt("p_" + Level_Park.selectedLeveL_park, 1);
+                    PlayerPrefs.SetInt("p_" + Level_Park.selectedLeveL_park, Mathf.Max(1, PlayerPrefs.GetInt("p_" + Level_Park.selectedLeveL_park, 0)));
                     stars[0].SetActive(true);
                 }
                 Debug.Log("finished time " + timer2);
@@ -177,13 +178,14 @@ public class GameManager : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Rewarded-ad callback: turns the game over into a finish and stores one star.
+    /// Rewarded-ad callback: turns the game over into a finish and stores one star, unless the
+    /// level already has more.
     /// </summary>
     public void RewardedReklamGosterildimiWin(Reward odul)
     { 
         Reset();
         Levelfinish.SetActive(true);
-        PlayerPrefs.SetInt("p_" + Level_Park.selectedLeveL_park, 1);
+        PlayerPrefs.SetInt("p_" + Level_Park.selectedLeveL_park, Mathf.Max(1, PlayerPrefs.GetInt("p_" + Level_Park.selectedLeveL_park, 0)));
         stars[0].SetActive(true);
         Gameover.SetActive(false);
 

@@ -9,11 +9,14 @@ public class Manager_Audio : MonoBehaviour
     void Update()
     {
         vol = audioMusicSlider.value;
-        // Fades music in at 0.02 per second up to the slider value; 0.5 takes 25 seconds.
+        // Fades music in at 0.02 per second up to the slider value; 0.5 takes 25 seconds. A slider
+        // moved below the music's volume brings it down at once.
         if (BackGroundAudios <= vol)
         {
             Audios.GetComponent<AudioSource>().volume = BackGroundAudios;
             BackGroundAudios += 0.02f * Time.deltaTime;
         }
+        else
+            Audios.GetComponent<AudioSource>().volume = vol;
     }
 }

@@ -134,6 +134,9 @@ public class DriveTests : GameTest
         Assert.Equal(2, Scene);
         Do("1.Bas", "gameManager_park.Menu");
         Assert.Equal(0, Scene);
+        Do("Menu.Parking", "1.Bas", "wait 55", "move car 0 0 20");
+        Assert.True(Shown("stars_0"));
+        Assert.Equal(3, PlayerPrefs.GetInt("p_0"));
     }
 
     [Theory]
@@ -187,6 +190,9 @@ public class DriveTests : GameTest
         Assert.Contains("Ad: rewarded", Do("gameManager_park.NetConnetWin"));
         Assert.True(Shown("Levelfinish") && Shown("stars_0") && !Shown("Gameover"));
         Assert.Equal(1, PlayerPrefs.GetInt("p_0"));
+        PlayerPrefs.SetInt("p_0", 2);
+        Do("gameManager_park.Restart", "touch car cone", "gameManager_park.NetConnetWin");
+        Assert.Equal(2, PlayerPrefs.GetInt("p_0"));
     }
 
     [Fact]

@@ -158,15 +158,17 @@ public class MenuTests : GameTest
         Assert.Equal(0.06f, Get<AudioSource>("Audios").volume, 2);
         Do("wait 5");
         Assert.InRange(Get<AudioSource>("Audios").volume, 0.099f, 0.1f);
+        Do("sound = 0.05", "wait 0.1");
+        Assert.Equal(0.05f, Get<AudioSource>("Audios").volume);
     }
 
-    string Promo()
+    string Promo(string image = "promo.png")
     {
         string folder = Application.persistentDataPath;
         using (var bitmap = new SKBitmap(4, 2))
             File.WriteAllBytes(folder + "/promo.png", SKImage.FromBitmap(bitmap).Encode(SKEncodedImageFormat.Png, 100).ToArray());
         File.WriteAllText(folder + "/promo.json", "{\"showPromo\":true,\"id\":\"other\",\"name\":\"Other Game\",\"playStoreID\":\"market://details?id=other\"," +
-            "\"btnText\":\"Play\",\"image\":\"file://" + folder + "/promo.png\"}");
+            "\"btnText\":\"Play\",\"image\":\"file://" + folder + "/" + image + "\"}");
         System.Environment.SetEnvironmentVariable("PROMO_JSON_URL", "file://" + folder + "/promo.json");
         return Restart();
     }
@@ -174,6 +176,9 @@ public class MenuTests : GameTest
     [Fact]
     public void CrossPromotionShowsADownloadedThenCachedImageAndOpensTheStore()
     {
+        Assert.Contains("Cannot load image", Promo("missing.png"));
+        Assert.DoesNotContain("first download image", Restart());
+        Assert.False(Shown("Panel_CrossPromotion"));
         Assert.Contains("first download image", Promo());
         Assert.Contains("using cached image", Restart());
         Assert.True(Shown("Panel_CrossPromotion"));
