@@ -21,13 +21,13 @@ public class GameManager : MonoBehaviour {
     private static bool EndGameState = false;
 
     private float deltaX, deltaZ;
-    private Rigidbody engineRpm;
+    private Rigidbody carRigidbody;
     private GameObject finish;
     private bool boolCheck;
     private DestroyPin dp;
     private int rnd;
     void Start () {
-        engineRpm  = car.GetComponent<Rigidbody> ();
+        carRigidbody  = car.GetComponent<Rigidbody> ();
        
         boolCheck = true;
         finish = GameObject.Find("finish");
@@ -117,7 +117,7 @@ public class GameManager : MonoBehaviour {
         if (EndGameState == true)
         {
             // A win counts only once the car has almost stopped inside the finish area.
-            if (engineRpm.velocity.magnitude < 0.1f)
+            if (carRigidbody.velocity.magnitude < 0.1f)
             {
                 Reset();
 
