@@ -5,16 +5,16 @@ public class Manager_Audio : MonoBehaviour
     public GameObject Audios;
     public Slider audioMusicSlider;
     public float vol;
-    private float BackGroundAudios;
+    private float fadeVolume;
     void Update()
     {
         vol = audioMusicSlider.value;
         // Fades music in at 0.02 per second up to the slider value; 0.5 takes 25 seconds. A slider
         // moved below the music's volume brings it down at once.
-        if (BackGroundAudios <= vol)
+        if (fadeVolume <= vol)
         {
-            Audios.GetComponent<AudioSource>().volume = BackGroundAudios;
-            BackGroundAudios += 0.02f * Time.deltaTime;
+            Audios.GetComponent<AudioSource>().volume = fadeVolume;
+            fadeVolume += 0.02f * Time.deltaTime;
         }
         else
             Audios.GetComponent<AudioSource>().volume = vol;
