@@ -6,7 +6,7 @@ public class GameManager : MonoBehaviour {
     public GameObject car;
     public Button win;
     private float timer = 90f;
-    private float timer2 ;
+    private float timeLeft ;
     public float degree = 0.8f;
     public GameObject Gameover;
     public GameObject Levelfinish;
@@ -39,11 +39,11 @@ public class GameManager : MonoBehaviour {
         if(dp == null)
             {
                 timer = 90f;
-                timer2 = 90f;
+                timeLeft = 90f;
             }
             else
             {
-                timer2 = dp.timer;
+                timeLeft = dp.timer;
                 timer = dp.timer;
             }
         // Rolled once per run: Range(0, 2) gives 0 or 1, so about half of game overs show an
@@ -64,8 +64,8 @@ public class GameManager : MonoBehaviour {
         {
          // A full bar empties in timer seconds; with 90, each second removes 1/90 of it.
          time.fillAmount -= 1 / timer * Time.deltaTime;
-         // Seconds left; this, not the bar, decides the star count.
-         timer2 -= Time.deltaTime;
+         // This, not the bar, decides the star count.
+         timeLeft -= Time.deltaTime;
         }
         
     }
@@ -126,12 +126,12 @@ public class GameManager : MonoBehaviour {
                 // Over 20 seconds left gives 3 stars, over 6 gives 2, otherwise 1; 15 left gives
                 // 2. Stored under "p_" plus the level index for star and lock screens; a replay
                 // keeps the best count.
-                if (timer2 > 20)
+                if (timeLeft > 20)
                 {
                     PlayerPrefs.SetInt("p_" + Level_Park.selectedLeveL_park, 3);
                     stars[2].SetActive(true);
                 }
-                else if (timer2 > 6)
+                else if (timeLeft > 6)
                 {
                     PlayerPrefs.SetInt("p_" + Level_Park.selectedLeveL_park, Mathf.Max(2, PlayerPrefs.GetInt("p_" + Level_Park.selectedLeveL_park, 0)));
                     stars[1].SetActive(true);
@@ -141,7 +141,7 @@ public class GameManager : MonoBehaviour {
                     PlayerPrefs.SetInt("p_" + Level_Park.selectedLeveL_park, Mathf.Max(1, PlayerPrefs.GetInt("p_" + Level_Park.selectedLeveL_park, 0)));
                     stars[0].SetActive(true);
                 }
-                Debug.Log("finished time " + timer2);
+                Debug.Log("finished time " + timeLeft);
                 boolCheck = false;
             }
 
