@@ -23,13 +23,13 @@ public class GameManager : MonoBehaviour {
     private float deltaX, deltaZ;
     private Rigidbody carRigidbody;
     private GameObject finish;
-    private bool boolCheck;
+    private bool resultPending;
     private DestroyPin dp;
     private int rnd;
     void Start () {
         carRigidbody  = car.GetComponent<Rigidbody> ();
        
-        boolCheck = true;
+        resultPending = true;
         finish = GameObject.Find("finish");
         zamanDevam=true;
         // The first DestroyPin found sets this level's time limit; without one the run lasts 90
@@ -53,7 +53,7 @@ public class GameManager : MonoBehaviour {
 	
 	void Update () {
         // Cleared after the first win or loss, so end panels and star saving run only once.
-        if (boolCheck)
+        if (resultPending)
         {
             FinishControl();
         
@@ -107,7 +107,7 @@ public class GameManager : MonoBehaviour {
             reason.text = "Time Is Up";
             if(rnd == 1)
                 AdmobManager.InsterstitialGoster();
-            boolCheck = false;
+            resultPending = false;
 
         }
     }
@@ -142,7 +142,7 @@ public class GameManager : MonoBehaviour {
                     stars[0].SetActive(true);
                 }
                 Debug.Log("finished time " + timeLeft);
-                boolCheck = false;
+                resultPending = false;
             }
 
         }
